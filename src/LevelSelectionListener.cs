@@ -16,10 +16,10 @@ public class LevelSelectionListener : MonoBehaviour
         loadingPanel.SetActive(false);
 		levelCompleted = PlayerPrefs.GetInt("LevelCompleted");
 		// LevelCompleted is the number of unlocked levels, and button i opens index i.
-		// levelButtons must hold at least that many entries.
+		// It reaches 18 once the last level is finished, so only the 17 buttons are unlocked.
 		for (int i = 0; i < levelCompleted; i++)
 		{
-			if (levelCompleted < 17)
+			if (i < 17)
 			{
 				levelButtons[i].interactable = true;
 			}
