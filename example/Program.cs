@@ -94,7 +94,15 @@ public static class Game
             {
                 continue;
             }
-            object[] args = method.GetParameters().Select(p => argument == null ? p.DefaultValue : Convert.ChangeType(argument, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+            object[] args;
+            try
+            {
+                args = method.GetParameters().Select(p => argument != null ? Convert.ChangeType(argument, p.ParameterType, CultureInfo.InvariantCulture) : p.HasDefaultValue ? p.DefaultValue : Activator.CreateInstance(p.ParameterType)).ToArray();
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
             Engine.Call(script, method, args);
             return true;
         }
