@@ -114,13 +114,14 @@ public static class Game
     /// </summary>
     static bool Touch(string message, GameObject car, GameObject trigger)
     {
-        if (car == null || trigger?.GetComponent<Collider>() == null)
+        Collider zone = trigger?.GetComponent<Collider>();
+        if (car == null || zone == null)
         {
             return false;
         }
         foreach (MonoBehaviour script in car.GetComponents<MonoBehaviour>())
         {
-            Engine.Send(script, message, trigger.GetComponent<Collider>());
+            Engine.Send(script, message, zone);
         }
         foreach (MonoBehaviour script in trigger.GetComponents<MonoBehaviour>())
         {
