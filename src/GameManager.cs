@@ -147,7 +147,7 @@ public class GameManager : MonoBehaviour
 			StartCoroutine("waitToFalseTest");
 		}
 
-		// Skipped only when both isTimeUp and isGameOver are set.
+		// Skipped once the time is up and the revive countdown has run out.
 		if (!isTimeUp || !isGameOver)
 		{
 
@@ -184,6 +184,7 @@ public class GameManager : MonoBehaviour
 				// later.
 				Invoke("GameOverWindow", 1);
 				isRevive = false;
+				isGameOver = true;
 			}
 		}
 	}
@@ -324,6 +325,7 @@ public class GameManager : MonoBehaviour
     {
         test = true;
         isRevive = false;
+        isGameOver = false;
         if (damageDisplay.fillAmount < 1)
         {
             damageDisplay.fillAmount = 1;

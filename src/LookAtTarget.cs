@@ -14,6 +14,7 @@ public class LookAtTarget : MonoBehaviour {
 	void LateUpdate () {
 		gameObject.transform.position = new Vector3(gameObject.transform.position.x,gameObject.transform.position.y,gameObject.transform.position.z);
 		targetPos = transform.localEulerAngles;
+		transform.LookAt (tar);
 		targetPos.y = gameObject.transform.localEulerAngles.y;
 		transform.localEulerAngles = targetPos;
 	}

@@ -118,12 +118,14 @@ public class MenuController : MonoBehaviour {
     {
         GaragePanel.SetActive(false);
         MainMenuCanvas.SetActive(true);
+        GarageEnvironment.SetActive(false);
     }
 
     public void BikeSelectionBackButton()
     {
         MainMenuCanvas.SetActive(true);
         GaragePanel.SetActive(false);
+        GarageEnvironment.SetActive(false);
     }
 
     public void FbButton()

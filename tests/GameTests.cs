@@ -225,6 +225,7 @@ public class GameTests
         Assert.Equal(1f, Fill("Health"));
         Assert.Equal("01:19", Shown("Timer"));
         Assert.Equal(RCCCarControllerV2.WheelType.RWD, car.GetComponent<RCCCarControllerV2>()._wheelTypeChoise);
+        Assert.Equal(Math.Atan2(200, 400) * Mathf.Rad2Deg, GameObject.Find("FinishArrow").transform.eulerAngles.y, 0.01);
     }
 
     [Fact]
@@ -255,6 +256,7 @@ public class GameTests
         Assert.True(On("GameOverPanel") && !On("ReviveDialog") && !On("GameplayCanvas"));
         Assert.Equal(0f, Time.timeScale);
         Assert.Contains("interstitial shown", log);
+        Assert.DoesNotContain("here", Log("wait 1").Split('\n'));
     }
 
     [Theory]
