@@ -163,8 +163,7 @@ public class GameManager : MonoBehaviour
 			// Below one second the display is forced to 00:00 and the revive dialog opens.
 			if (localLvTime < 1 && !isGameComplete)
 			{
-			    string timeInMinutesSeconds = string.Format("{0:00}:{1:00}", 0, 0);
-				timerText.GetComponent<Text>().text = timeInMinutesSeconds;
+				timerText.text = string.Format("{0:00}:{1:00}", 0, 0);
 				gameReviveDialog.SetActive(true);                
                 isRevive = true;
                 isTimeUp = true;
@@ -219,16 +218,16 @@ public class GameManager : MonoBehaviour
         currentLevel++;
 		print("Lelve selected  "+currentLevel);
         PlayerPrefs.SetInt("LevelSelected", currentLevel);
-		int i = PlayerPrefs.GetInt("LevelCompleted"); 
-		print("ii  "+i);
-        if (currentLevel == i)
+		int levelCompleted = PlayerPrefs.GetInt("LevelCompleted"); 
+		print("ii  "+levelCompleted);
+        if (currentLevel == levelCompleted)
         {
 			
-            i++;
-            PlayerPrefs.SetInt("LevelCompleted", i);
+            levelCompleted++;
+            PlayerPrefs.SetInt("LevelCompleted", levelCompleted);
         }
 
-		print("Lelve completed  "+i);
+		print("Lelve completed  "+levelCompleted);
 
         int TotalMoney = PlayerPrefs.GetInt("TotalMoney");
 
