@@ -164,9 +164,7 @@ public class VehicleSelection : MonoBehaviour {
     public void selectButton()
     {
         // Stores the index currently on show, not whether that car is owned.
-        int player = selectionCounter;
-
-        PlayerPrefs.SetInt("PlayerSelected", player);
+        PlayerPrefs.SetInt("PlayerSelected", selectionCounter);
 
         levelSelectPanel.SetActive(true);
         garagePanel.SetActive(false);
