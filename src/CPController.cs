@@ -29,7 +29,7 @@ public class CPController : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		if (other.tag == ("Player")){
+		if (other.tag == "Player"){
 
 			// Once limits the sound to the first player contact. The 0.35 s countdown then lets it
 			// play before the object is deactivated.

@@ -9,7 +9,7 @@ public class LookAtTarget : MonoBehaviour {
 		// Requires an object tagged Finish at Start. Without one, FindWithTag returns null and
 		// accessing transform throws.
 		tar = GameObject.FindWithTag ("Finish").transform;
-		targetPos = tar.transform.position;
+		targetPos = tar.position;
 	}
 	void LateUpdate () {
 		gameObject.transform.position = new Vector3(gameObject.transform.position.x,gameObject.transform.position.y,gameObject.transform.position.z);
